@@ -56,13 +56,13 @@ public class EncounterConsequenceLibrary
             case Stat.Health:
                 for (int i = 0; i < amount; i++)
                 {
-                    GameObject.Find("PlayerStatistics").GetComponent<PlayerStatistics>().removeHealth();
+                    GameObject.Find("PlayerStatistics").GetComponent<PlayerStatistics>().removeHealth(1);
                 }
                 break;
             case Stat.Hunger:
                 for (int i = 0; i < amount; i++)
                 {
-                    GameObject.Find("PlayerStatistics").GetComponent<PlayerStatistics>().removeHunger();
+                    GameObject.Find("PlayerStatistics").GetComponent<PlayerStatistics>().removeHunger(1);
                 }
                 GameObject.Find("GameController").GetComponent<GameController>().updateFoodIcons();
                 break;
@@ -91,13 +91,13 @@ public class EncounterConsequenceLibrary
                 case Stat.Health:
                     for (int i = 0; i < goodAmount; i++)
                     {
-                        GameObject.Find("PlayerStatistics").GetComponent<PlayerStatistics>().removeHealth();
+                        GameObject.Find("PlayerStatistics").GetComponent<PlayerStatistics>().removeHealth(1);
                     }
                     break;
                 case Stat.Hunger:
                     for (int i = 0; i < goodAmount; i++)
                     {
-                        GameObject.Find("PlayerStatistics").GetComponent<PlayerStatistics>().removeHunger();
+                        GameObject.Find("PlayerStatistics").GetComponent<PlayerStatistics>().removeHunger(1);
                     }
                     GameObject.Find("GameController").GetComponent<GameController>().updateFoodIcons();
                     break;
@@ -115,13 +115,13 @@ public class EncounterConsequenceLibrary
                 case Stat.Health:
                     for (int i = 0; i < badAmount; i++)
                     {
-                        GameObject.Find("PlayerStatistics").GetComponent<PlayerStatistics>().removeHealth();
+                        GameObject.Find("PlayerStatistics").GetComponent<PlayerStatistics>().removeHealth(1);
                     }
                     break;
                 case Stat.Hunger:
                     for (int i = 0; i < badAmount; i++)
                     {
-                        GameObject.Find("PlayerStatistics").GetComponent<PlayerStatistics>().removeHunger();
+                        GameObject.Find("PlayerStatistics").GetComponent<PlayerStatistics>().removeHunger(1);
                     }
                     GameObject.Find("GameController").GetComponent<GameController>().updateFoodIcons();
                     break;
@@ -161,13 +161,13 @@ public class EncounterConsequenceLibrary
             case Stat.Health:
                 for(int i = 0; i < amount; i++)
                 {
-                    GameObject.Find("PlayerStatistics").GetComponent<PlayerStatistics>().addHealth();
+                    GameObject.Find("PlayerStatistics").GetComponent<PlayerStatistics>().addHealth(1);
                 }
                 break;
             case Stat.Hunger:
                 for (int i = 0; i < amount; i++)
                 {
-                    GameObject.Find("PlayerStatistics").GetComponent<PlayerStatistics>().addHunger();
+                    GameObject.Find("PlayerStatistics").GetComponent<PlayerStatistics>().addHunger(1);
                 }
                 GameObject.Find("GameController").GetComponent<GameController>().updateFoodIcons();
                 break;
@@ -198,13 +198,13 @@ public class EncounterConsequenceLibrary
                 case Stat.Health:
                     for (int i = 0; i < goodAmount; i++)
                     {
-                        GameObject.Find("PlayerStatistics").GetComponent<PlayerStatistics>().addHealth();
+                        GameObject.Find("PlayerStatistics").GetComponent<PlayerStatistics>().addHealth(1);
                     }
                     break;
                 case Stat.Hunger:
                     for (int i = 0; i < goodAmount; i++)
                     {
-                        GameObject.Find("PlayerStatistics").GetComponent<PlayerStatistics>().addHunger();
+                        GameObject.Find("PlayerStatistics").GetComponent<PlayerStatistics>().addHunger(1);
                     }
                     GameObject.Find("GameController").GetComponent<GameController>().updateFoodIcons();
                     break;
@@ -224,13 +224,13 @@ public class EncounterConsequenceLibrary
                 case Stat.Health:
                     for (int i = 0; i < badAmount; i++)
                     {
-                        GameObject.Find("PlayerStatistics").GetComponent<PlayerStatistics>().addHealth();
+                        GameObject.Find("PlayerStatistics").GetComponent<PlayerStatistics>().addHealth(1);
                     }
                     break;
                 case Stat.Hunger:
                     for (int i = 0; i < badAmount; i++)
                     {
-                        GameObject.Find("PlayerStatistics").GetComponent<PlayerStatistics>().addHunger();
+                        GameObject.Find("PlayerStatistics").GetComponent<PlayerStatistics>().addHunger(1);
                     }
                     GameObject.Find("GameController").GetComponent<GameController>().updateFoodIcons();
                     break;

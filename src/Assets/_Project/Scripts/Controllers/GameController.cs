@@ -169,7 +169,7 @@ public class GameController : MonoBehaviour {
         if (PlayerPrefs.GetInt("introPlayed") == 0)
         {
             AudioManager.instance.PlayLoopMusic(AudioManager.instance.introMusic);
-            StartCoroutine(this.fadeTransitionController.fadeFromBlackScreen(0.004f, fromMenu: true));
+            StartCoroutine(this.introFade());
             this.fadeFromBlack.color = new Color(0, 0, 0, 1f);
 
             // Set image to null, so that the intro doesn't pause before starting
@@ -177,8 +177,15 @@ public class GameController : MonoBehaviour {
         }
         else
         {
-            StartCoroutine(this.fadeTransitionController.fadeFromBlackScreen(0.02f, fromMenu: true));
+            StartCoroutine(this.fadeTransitionController.fadeFromBlackScreen(0.02f, loadingGame: true));
         }
+    }
+
+    // The intro ends when its fade has ended
+    private IEnumerator introFade()
+    {
+        yield return StartCoroutine(this.fadeTransitionController.fadeFromBlackScreen(0.004f, loadingGame: true));
+        PlayerPrefs.SetInt("introPlayed", 1);
     }
 
     private void Update() {
