@@ -29,6 +29,7 @@ namespace UnityEngine
         private static string pendingScene;
         private static AsyncOperation pendingOperation;
         internal static int frameCount;
+        private static long waits;
         internal static float unscaledTime;
         internal static System.Random random = new System.Random();
 
@@ -196,7 +197,8 @@ namespace UnityEngine
                 }
             }
 
-            foreach (Coroutine c in coroutines.ToList())
+            // As Unity's delayed calls: the wait that ends first resumes first, and of equal ones the one made first.
+            foreach (Coroutine c in coroutines.OrderBy(c => c.due).ThenBy(c => c.order).ToList())
             {
                 if (!c.done && c.ready())
                 {
@@ -438,6 +440,8 @@ namespace UnityEngine
                     continue;
                 }
                 object current = top.Current;
+                c.due = Time.time;
+                c.order = ++waits;
                 if (current is IEnumerator nested)
                 {
                     c.stack.Push(nested);
@@ -446,6 +450,7 @@ namespace UnityEngine
                 if (current is WaitForSeconds w)
                 {
                     c.waitUntil = Time.time + w.seconds;
+                    c.due = c.waitUntil;
                 }
                 else if (current is Coroutine other)
                 {
@@ -760,6 +765,8 @@ namespace UnityEngine
         internal readonly Component owner;
         internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
         internal bool done;
+        internal float due;
+        internal long order;
         internal int waitFrame = -1;
         internal float waitUntil = -1f;
         internal Coroutine waitFor;

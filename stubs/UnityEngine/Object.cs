@@ -169,7 +169,8 @@ namespace UnityEngine
             return default(T);
         }
 
-        // Searches the object itself first, then its active descendants, depth first.
+        // Searches the object itself first, then its descendants depth first, skipping the deactivated ones. As the
+        // game relies on (it fills panels before showing them), the object's own state and its parents' don't count.
         public T GetComponentInChildren<T>()
         {
             T found = this.GetComponent<T>();
@@ -179,7 +180,7 @@ namespace UnityEngine
             }
             foreach (Transform child in this.transform.children)
             {
-                if (child.gameObject.activeInHierarchy)
+                if (child.gameObject.activeSelf)
                 {
                     found = child.gameObject.GetComponentInChildren<T>();
                     if (found != null)

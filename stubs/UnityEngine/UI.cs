@@ -1,6 +1,7 @@
 // Stand-in for Unity: UI components (UnityEngine.UI, TextMeshPro), events and the event system's pointer interfaces,
 // only with the members the game's scripts call. They keep their state; the host prints it. Not Unity's code.
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine.Events;
 
 namespace UnityEngine.Events
@@ -9,48 +10,21 @@ namespace UnityEngine.Events
 
     public delegate void UnityAction<T0>(T0 arg0);
 
+    // Listeners added while a scene is built are the inspector's (persistent): as in Unity, RemoveAllListeners
+    // removes only the ones added by scripts.
     public abstract class UnityEventBase
     {
         internal abstract UnityEventBase copy();
     }
 
-    public class UnityEvent : UnityEventBase
-    {
-        private List<UnityAction> listeners = new List<UnityAction>();
-
-        public void AddListener(UnityAction call)
-        {
-            this.listeners.Add(call);
-        }
-
-        public void RemoveAllListeners()
-        {
-            this.listeners.Clear();
-        }
-
-        public void Invoke()
-        {
-            foreach (UnityAction call in this.listeners.ToArray())
-            {
-                call();
-            }
-        }
-
-        internal override UnityEventBase copy()
-        {
-            UnityEvent copy = (UnityEvent)this.MemberwiseClone();
-            copy.listeners = new List<UnityAction>(this.listeners);
-            return copy;
-        }
-    }
-
     public class UnityEvent<T0> : UnityEventBase
     {
+        private List<UnityAction<T0>> persistent = new List<UnityAction<T0>>();
         private List<UnityAction<T0>> listeners = new List<UnityAction<T0>>();
 
         public void AddListener(UnityAction<T0> call)
         {
-            this.listeners.Add(call);
+            (Engine.loading ? this.persistent : this.listeners).Add(call);
         }
 
         public void RemoveAllListeners()
@@ -60,7 +34,7 @@ namespace UnityEngine.Events
 
         public void Invoke(T0 arg0)
         {
-            foreach (UnityAction<T0> call in this.listeners.ToArray())
+            foreach (UnityAction<T0> call in this.persistent.Concat(this.listeners).ToArray())
             {
                 call(arg0);
             }
@@ -69,8 +43,43 @@ namespace UnityEngine.Events
         internal override UnityEventBase copy()
         {
             UnityEvent<T0> copy = (UnityEvent<T0>)this.MemberwiseClone();
+            copy.persistent = new List<UnityAction<T0>>(this.persistent);
             copy.listeners = new List<UnityAction<T0>>(this.listeners);
             return copy;
+        }
+    }
+
+    public class UnityEvent : UnityEventBase
+    {
+        private readonly UnityEvent<bool> calls = new UnityEvent<bool>();
+
+        public void AddListener(UnityAction call)
+        {
+            this.calls.AddListener(unused => call());
+        }
+
+        public void RemoveAllListeners()
+        {
+            this.calls.RemoveAllListeners();
+        }
+
+        public void Invoke()
+        {
+            this.calls.Invoke(true);
+        }
+
+        internal override UnityEventBase copy()
+        {
+            return new UnityEvent(this.calls);
+        }
+
+        public UnityEvent()
+        {
+        }
+
+        private UnityEvent(UnityEvent<bool> calls)
+        {
+            this.calls = (UnityEvent<bool>)calls.copy();
         }
     }
 }
