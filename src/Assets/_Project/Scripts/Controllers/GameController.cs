@@ -186,6 +186,7 @@ public class GameController : MonoBehaviour {
     {
         yield return StartCoroutine(this.fadeTransitionController.fadeFromBlackScreen(0.004f, loadingGame: true));
         PlayerPrefs.SetInt("introPlayed", 1);
+        AudioManager.instance.playAmbients = true;
     }
 
     private void Update() {
