@@ -129,8 +129,13 @@ public static class MapScene
         node.AddComponent<Collider>().isTrigger = true;
         questController.spritePrefab = node;
 
-        serialized(questController, "currentPathPrefab", Scenes.prefab("CurrentPath", "Path"));
-        serialized(questController, "futurePathPrefab", Scenes.prefab("FuturePath", "Path"));
+        // The paths: dots on the map, to the offered nodes and on between the nodes after them.
+        GameObject currentPath = Scenes.prefab("CurrentPath", "Path");
+        currentPath.AddComponent<SpriteRenderer>().sprite = new Sprite { name = "path_current" };
+        GameObject futurePath = Scenes.prefab("FuturePath", "Path");
+        futurePath.AddComponent<SpriteRenderer>().sprite = new Sprite { name = "path_future" };
+        serialized(questController, "currentPathPrefab", currentPath);
+        serialized(questController, "futurePathPrefab", futurePath);
         serialized(questController, "points", new[] { Scenes.node("PathFrom", go).transform, Scenes.node("PathTo", go).transform });
         serialized(questController, "gameStartQuestStartPosition", new Vector3(6f, 0f, 0.5f));
         serialized(questController, "ahtiQuestStartPosition", new Vector3(-0.3f, 0f, 0.2f));
@@ -221,7 +226,8 @@ public static class MapScene
         // whose label TMP is on the button itself.
         GameObject questStart = Scenes.node("QuestStartPanel");
         questStart.AddComponent<TextMeshProUGUI>();
-        Scenes.image("QuestGodImage", questStart);
+        // The god's picture shows Ahti's box as saved: quest 1 shows it from its first page on (GameController.cs:540-546).
+        Scenes.image("QuestGodImage", questStart, Resources.Load<Sprite>("_UI/PopUps/boxahti"));
         GameObject questButton = Scenes.node("QuestStartButton", questStart);
         questButton.AddComponent<Image>();
         questButton.AddComponent<Button>().onClick.AddListener(game.questStartContinueButton);
