@@ -101,6 +101,7 @@ public class EncounterButtonHandler : MonoBehaviour
                 }else{
                     GameObject.Find("GameController").GetComponent<GameController>().questFinishWithPanel(altEnd);
                 }
+                altEnd = false;
             }
 
             if(gameFinished == true)
