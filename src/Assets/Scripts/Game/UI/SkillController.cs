@@ -187,6 +187,7 @@ public class SkillController : MonoBehaviour {
     //Called when an encounter begins
     public void startSkillTreeAfterEncounter() {
 
+        hardResetSkillsBoolean = false;
         toggleSkillsView();
 
         StartCoroutine(hardRestartPlayerSkills());
