@@ -121,6 +121,7 @@ public class SkillCategoryController : MonoBehaviour
 
                 this.confirmButton = this.confirmationPopupObject.transform.GetChild(2).GetComponent<Button>();
                 this.cancelButton = this.confirmationPopupObject.transform.GetChild(3).GetComponent<Button>();
+                clearConfirmButton();
 
                 this.confirmationPopupText.text = "Are you sure you want to learn <b>'" + callingSkill.getAssociatedSkill().name + "'</b>?";
 
