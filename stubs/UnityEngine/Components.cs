@@ -117,7 +117,6 @@ namespace UnityEngine
     // Contacts are found by distance (see Engine); rigidbody marks the side that physics moves.
     public class Collider : Component
     {
-        internal bool enabled = true;
         internal bool isTrigger;
         internal bool rigidbody;
         internal float radius = 0.1f;

@@ -728,7 +728,7 @@ namespace UnityEngine
         private static void checkTriggers()
         {
             List<Collider> colliders = allObjects().Where(go => go.activeInHierarchy)
-                .SelectMany(go => go.components.OfType<Collider>()).Where(c => c.enabled).ToList();
+                .SelectMany(go => go.components.OfType<Collider>()).ToList();
             touching.RemoveWhere(p => !colliders.Contains(p.Item1) || !colliders.Contains(p.Item2));
             for (int i = 0; i < colliders.Count; i++)
             {

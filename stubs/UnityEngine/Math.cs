@@ -1,5 +1,6 @@
 // Stand-in for Unity: vectors, colours, Mathf and Random as the game's scripts use them. Not Unity's code.
 using System;
+using System.Globalization;
 
 namespace UnityEngine
 {
@@ -22,11 +23,6 @@ namespace UnityEngine
         public static implicit operator Vector2(Vector3 v)
         {
             return new Vector2(v.x, v.y);
-        }
-
-        public override string ToString()
-        {
-            return "(" + this.x.ToString("F2") + ", " + this.y.ToString("F2") + ")";
         }
     }
 
@@ -89,7 +85,7 @@ namespace UnityEngine
 
         public override string ToString()
         {
-            return "(" + this.x.ToString("F2") + ", " + this.y.ToString("F2") + ", " + this.z.ToString("F2") + ")";
+            return string.Format(CultureInfo.InvariantCulture, "({0:F2}, {1:F2}, {2:F2})", this.x, this.y, this.z);
         }
     }
 
