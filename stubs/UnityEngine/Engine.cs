@@ -39,19 +39,10 @@ namespace UnityEngine
         internal static readonly HashSet<int> mouseUp = new HashSet<int>();
         private static readonly HashSet<KeyCode> keysQueued = new HashSet<KeyCode>();
         private static readonly HashSet<int> mouseQueued = new HashSet<int>();
-        internal static Vector3 mousePosition;
 
         internal static void registerScene(string name, Action build)
         {
             scenes[name] = build;
-        }
-
-        // Takes a built object out of the scene: a prefab, an asset that is cloned but never runs.
-        internal static GameObject prefab(GameObject go)
-        {
-            roots.Remove(go);
-            go.isAsset = true;
-            return go;
         }
 
         internal static void seed(int value)

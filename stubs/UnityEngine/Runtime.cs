@@ -23,7 +23,8 @@ namespace UnityEngine
 
     public static class Input
     {
-        public static Vector3 mousePosition { get { return Engine.mousePosition; } }
+        // The host has no pointer position: the pointer is at the screen's corner.
+        public static Vector3 mousePosition { get { return new Vector3(0f, 0f); } }
 
         public static bool GetKeyDown(KeyCode key)
         {
