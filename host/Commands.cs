@@ -1,6 +1,7 @@
-// The host's typed commands: click NAME, hover NAME, leave NAME, key KEYCODE, wait SECONDS, show, quit.
+// The host's typed commands: click NAME, hover NAME, leave NAME, slide NAME VALUE, key KEYCODE, wait SECONDS, show, quit.
 // NAME is a GameObject's name, with #N for the N-th active object of that name. `show` prints what the screen shows:
-// the texts, buttons (with their state), images, sprites, sliders and sounds of the active objects.
+// the texts, buttons (with their state and what is inside them), images, sprites, sliders and sounds of the active
+// objects, then the cursor and the mixer's volumes.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -46,6 +47,19 @@ public static class Commands
                 else
                 {
                     output.WriteLine("unknown key: " + argument);
+                }
+                return true;
+            case "slide":
+                int space = argument.LastIndexOf(' ');
+                Slider slider = space > 0 ? find(argument.Substring(0, space))?.GetComponent<Slider>() : null;
+                if (slider != null && float.TryParse(argument.Substring(space + 1), NumberStyles.Float, CultureInfo.InvariantCulture, out float value))
+                {
+                    slider.value = value;
+                    Engine.frame();
+                }
+                else
+                {
+                    output.WriteLine("slide needs an active slider's name and a number: " + argument);
                 }
                 return true;
             case "click":
@@ -101,6 +115,11 @@ public static class Commands
                 }
             }
         }
+        output.WriteLine("cursor: " + (Cursor.current != null ? Cursor.current.name : "-"));
+        foreach (KeyValuePair<string, float> volume in Scenes.mixer.parameters)
+        {
+            output.WriteLine("mixer " + volume.Key + ": " + volume.Value.ToString(CultureInfo.InvariantCulture));
+        }
     }
 
     private static string describe(Component c, bool inButton)
@@ -113,7 +132,8 @@ public static class Commands
         {
             case Button button:
                 string caption = label(button.gameObject);
-                return "button {name} " + (caption != "" ? quote(caption) : pictures(button.gameObject))
+                string inside = pictures(button.gameObject, caption);
+                return "button {name} " + (caption != "" ? quote(caption) + (inside != "[]" ? " " + inside : "") : inside)
                     + (button.IsInteractable() ? "" : " (not interactable)");
             case TextMeshProUGUI tmp when !inButton:
                 return "text {name}: " + quote(tmp.text);
@@ -150,13 +170,31 @@ public static class Commands
         return text != null ? text.text : "";
     }
 
-    // A button without a label shows its pictures (an icon, a lock).
-    private static string pictures(GameObject button)
+    // What is inside a button besides its label: per child, its texts and pictures (an icon, a lock, a value and its icon).
+    private static string pictures(GameObject button, string caption)
     {
-        IEnumerable<string> sprites = Engine.subtree(button).Skip(1).Where(go => go.activeInHierarchy)
-            .Select(go => go.GetComponent<Image>()).Where(image => image != null && image.enabled && image.sprite != null)
-            .Select(image => image.sprite.name);
-        return "[" + string.Join(", ", sprites) + "]";
+        IEnumerable<string> children = Enumerable.Range(0, button.transform.childCount).Select(i => button.transform.GetChild(i).gameObject)
+            .Select(child => string.Join(" ", Engine.subtree(child).Where(go => go.activeInHierarchy)
+                .SelectMany(go => go.components).Select(inner).Where(part => part != null && part != caption)))
+            .Where(parts => parts != "");
+        return "[" + string.Join(", ", children) + "]";
+    }
+
+    private static string inner(Component c)
+    {
+        switch (c)
+        {
+            case Behaviour b when !b.enabled:
+                return null;
+            case TextMeshProUGUI tmp when tmp.text != "":
+                return tmp.text;
+            case Text text when text.text != "":
+                return text.text;
+            case Image image when image.sprite != null:
+                return image.sprite.name;
+            default:
+                return null;
+        }
     }
 
     private static string quote(string text)

@@ -30,7 +30,7 @@ public static class MainMenuScene
     public static void quickCombat(GameObject parent, SettingsScript settings)
     {
         Button toggle = Scenes.button("QuickCombatToggle", parent, "Quick combat", settings.toggleQuickCombat);
-        settings.quickCombatToggle = Scenes.image("QuickCombatCheckmark", toggle.gameObject).gameObject;
+        settings.quickCombatToggle = Scenes.image("QuickCombatCheckmark", toggle.gameObject, new Sprite { name = "checkmark" }).gameObject;
         settings.quickCombatExplanation = Scenes.text("QuickCombatExplanation", parent,
             "Quick combat throws the dice as soon as you choose a skill.").gameObject;
         settings.quickCombatExplanation.SetActive(false);

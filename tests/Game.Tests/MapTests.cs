@@ -1,7 +1,5 @@
 using System.Linq;
-using TMPro;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
 // Playing a quest on the map: travel, encounters and their consequences, hunger.
@@ -13,22 +11,12 @@ public class MapTests
     private static readonly string[] fight = { "click EncounterButton1", "click EncounterButton1", "wait 4", "show",
         "click CombatTutorialContinue", "key K", "wait 6", "show" };
 
-    // The icons on an encounter button: "value icon" for each consequence indicator under it.
-    private static string[] indicators(string button)
-    {
-        Transform parent = Commands.find(button).transform;
-        return Enumerable.Range(0, parent.childCount).Select(i => parent.GetChild(i))
-            .Select(t => (t.GetChild(0).gameObject.activeSelf ? t.GetChild(0).GetComponent<TextMeshProUGUI>().text + " " : "")
-                + t.GetChild(1).GetComponent<Image>().sprite.name).ToArray();
-    }
-
     [Fact]
     public void questZerosFirstNodeOpensTheShamansStoryAndItsFightThenOffersTheNextNode()
     {
         Play play = new Play();
         string arrival = play.run(travel);
         string chain = play.run(story);
-        string[] combatIcon = indicators("EncounterButton1");
         string[] screens = (arrival + chain + play.run(fight)).Split("== Map at ");
 
         // Travel: one food, the player at the node, the encounter open and the skill button locked.
@@ -42,8 +30,7 @@ public class MapTests
 
         // The chain ends at 73, whose button leads to combat.
         Assert.Contains("We have no choice but to defend ourselves.", screens[2]);
-        Assert.Contains("button EncounterButton1 \" Continue \"", screens[2]);
-        Assert.Equal(new[] { "consequence_indicators_5" }, combatIcon);
+        Assert.Contains("button EncounterButton1 \" Continue \" [consequence_indicators_5]", screens[2]);
 
         // Continue: the encounter closes and the fight with the wolf begins.
         Assert.DoesNotContain("EncounterTitle", screens[3]);
@@ -64,20 +51,21 @@ public class MapTests
     {
         Play play = new Play();
         play.run(travel.Concat(story).Concat(fight).ToArray());
-        string end = play.run("click MapEncounter-2", "wait 5", "click EncounterButton1", "click EncounterButton1", "wait 1",
+        string end = play.run("click MapEncounter-2", "wait 5", "show", "click EncounterButton1", "click EncounterButton1", "wait 1",
             "click MapEncounter-3", "wait 5", "show", "click EncounterButton1", "click EncounterButton1", "show",
             "click EncounterButton1", "wait 6", "click SkillButton", "wait 1", "show");
         string[] screens = end.Split("== Map at ");
 
-        Assert.Contains("text EncounterFlavourText: \"“The Sacred Stones, a most promising site", screens[1]);
-        Assert.Contains("image EncounterImage: en_shaman_bottle_01", screens[2]);
-        Assert.Contains("button EncounterButton1 \"Continue\"", screens[2]);
+        Assert.Contains("button EncounterButton1 \"Fish\" [+4 consequence_indicators_0]", screens[1]);
+        Assert.Contains("text EncounterFlavourText: \"“The Sacred Stones, a most promising site", screens[2]);
+        Assert.Contains("image EncounterImage: en_shaman_bottle_01", screens[3]);
+        Assert.Contains("button EncounterButton1 \"Continue\"", screens[3]);
 
         // Quest 1 begins with Ahti's story: three pages, his picture.
         Assert.Equal(1, play.get<PlayerStatistics>("PlayerStatistics").questId);
-        Assert.Contains("text QuestStartPanel: \"“Greetings, ground dweller!", screens[3]);
-        Assert.Contains("image QuestGodImage: boxahti", screens[3]);
-        Assert.Contains("button QuestStartButton \"Continue\"", screens[3]);
+        Assert.Contains("text QuestStartPanel: \"“Greetings, ground dweller!", screens[4]);
+        Assert.Contains("image QuestGodImage: boxahti", screens[4]);
+        Assert.Contains("button QuestStartButton \"Continue\"", screens[4]);
         string accept = play.run("click QuestStartButton", "click QuestStartButton", "show");
         Assert.Contains("“The water maidens have gone missing at <b>Black Lake</b>.", accept);
         Assert.Contains("button QuestStartButton \"Accept Quest\"", accept);
@@ -122,9 +110,10 @@ public class MapTests
         // A starving earthfolk: a fair meal costs 2 food (4 halves) and mends 2 health.
         stats.removeHealth(2);
         encounters.startEncounter(20);
-        Assert.Equal(new[] { "-2 consequence_indicators_0", "+2 consequence_indicators_1" }, indicators("EncounterButton1"));
-        Assert.Equal(new[] { "-1 consequence_indicators_0", "+1 consequence_indicators_1" }, indicators("EncounterButton2"));
-        string screen = play.run("click EncounterButton1", "wait 2", "show");
+        string screen = play.run("show");
+        Assert.Contains("[-2 consequence_indicators_0, +2 consequence_indicators_1]", screen);
+        Assert.Contains("[-1 consequence_indicators_0, +1 consequence_indicators_1]", screen);
+        screen = play.run("click EncounterButton1", "wait 2", "show");
         Assert.Contains("(-2 food, +2 health)", screen);
         Assert.Equal(6, stats.hunger);
         Assert.Equal(6, stats.health);

@@ -22,10 +22,8 @@ public class MenuTests
         Assert.Equal(-7.5f, mixer("MasterVolume"));
         Assert.Equal(-10f, menu.get<Slider>("MusicSlider").value);
 
-        menu.get<Slider>("MasterSlider").value = -20f;
-        menu.get<Slider>("MusicSlider").value = -45f;   // at or below -40: silent
-        menu.get<Slider>("SfxSlider").value = -5f;
-        Assert.Equal(-80f, mixer("MusicVolume"));
+        string screen = menu.run("slide MasterSlider -20", "slide MusicSlider -45", "slide SfxSlider -5", "show");
+        Assert.Contains("mixer MusicVolume: -80", screen);   // at or below -40: silent
         Assert.Equal(-20f, PlayerPrefs.GetFloat("setting_masterValue"));
         Assert.Equal(-80f, PlayerPrefs.GetFloat("setting_musicValue"));
 
@@ -35,11 +33,10 @@ public class MenuTests
         Assert.Equal(-20f, mixer("MasterVolume"));
         Assert.Equal(-80f, mixer("MusicVolume"));
         Assert.Equal(-5f, mixer("SfxVolume"));
-        string screen = map.run("wait 6", "key Escape", "click OptionsButton", "show");
+        screen = map.run("wait 6", "key Escape", "click OptionsButton", "show");
         Assert.Contains("slider MasterSlider: -20", screen);
         Assert.Contains("slider MusicSlider: -80", screen);
-        map.get<Slider>("MusicSlider").value = -30f;
-        Assert.Equal(-30f, mixer("MusicVolume"));
+        Assert.Contains("mixer MusicVolume: -30", map.run("slide MusicSlider -30", "show"));
 
         Scenes.mixer.parameters.Clear();
         menu = new Play("MainMenu", map.data);
@@ -61,8 +58,7 @@ public class MenuTests
 
         PlayerPrefs.SetInt("combatTutorialFinished", 1);
         menu = new Play("MainMenu", menu.data);
-        menu.run("click QuickCombatToggle");
-        Assert.True(menu.shown("QuickCombatCheckmark"));
+        Assert.Contains("button QuickCombatToggle \"Quick combat\" [checkmark]", menu.run("click QuickCombatToggle", "show"));
         Assert.Equal(1, PlayerPrefs.GetInt("setting_quickcombat"));
 
         menu = new Play("MainMenu", menu.data);
@@ -155,11 +151,9 @@ public class MenuTests
     public void theCursorIsPressedWhileTheMouseButtonIsDown()
     {
         Play play = new Play("MainMenu");
-        Assert.Equal("cursor_default", Cursor.current.name);
-        play.run("click OptionsTitle");
-        Assert.Equal("cursor_pressed", Cursor.current.name);
-        play.run("wait 0.1");
-        Assert.Equal("cursor_default", Cursor.current.name);
+        Assert.Contains("cursor: cursor_default", play.run("show"));
+        Assert.Contains("cursor: cursor_pressed", play.run("click OptionsTitle", "show"));
+        Assert.Contains("cursor: cursor_default", play.run("wait 0.1", "show"));
     }
 
     [Fact]
