@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.IO;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 
 public class SaveSystem
@@ -24,6 +25,7 @@ public class SaveSystem
         string path = Path.Combine(Application.persistentDataPath, fileName);
 		if (File.Exists (path)) {
 			BinaryFormatter formatter = new BinaryFormatter ();
+			formatter.Binder = new PlayerDataBinder ();
 			FileStream stream = new FileStream (path, FileMode.Open);
 			try {
 				return formatter.Deserialize (stream) as PlayerData;
@@ -33,6 +35,16 @@ public class SaveSystem
 		} else {
 			Debug.LogError ("Save file not found in: " + path);
 			return null;
+		}
+	}
+
+	// A save file holds a PlayerData and nothing else: no other type is built from the file.
+	class PlayerDataBinder : SerializationBinder {
+		public override System.Type BindToType (string assemblyName, string typeName) {
+			if (typeName != typeof (PlayerData).FullName) {
+				throw new SerializationException ("Save file holds an unexpected type: " + typeName);
+			}
+			return typeof (PlayerData);
 		}
 	}
 
