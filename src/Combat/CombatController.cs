@@ -2834,7 +2834,7 @@ public class CombatController : MonoBehaviour
                 if (i > 0)
                 {
                     // Also subtract the values here
-                    destroyDieAtPosition(true, i+1);
+                    destroyDieAtPosition(true, playerThrownDice.Count + 1 - i);
                 }
             }
         }
@@ -2846,7 +2846,7 @@ public class CombatController : MonoBehaviour
                 if (i > 0)
                 {
                     // Also subtract the values here
-                    destroyDieAtPosition(false, i+1);
+                    destroyDieAtPosition(false, enemyThrownDice.Count + 1 - i);
                 }
             }
         }
@@ -4317,11 +4317,11 @@ public class CombatController : MonoBehaviour
     {
         for (int i = 0; i <= 3; i++)
         {
-            GameObject button = GameObject.Find("skill" + (i));
+            Transform button = attackHolder.transform.Find("skill" + (i + 1));
 
             if(button != null)
             {
-                Destroy(button);
+                Destroy(button.gameObject);
             }
         }
     }

@@ -146,6 +146,27 @@ public class CombatTests
         Assert.DoesNotContain("StatusText", play.run("leave regeneration_Enemy", "show"));
     }
 
+    // Status icons stand in a row beside each side's portrait: when one goes, the later icons of its own side close the
+    // gap, and the other side's icons stay where they are.
+    [Fact]
+    public void aStatusIconLeavingClosesTheGapOnItsOwnSideOnly()
+    {
+        Play play = startQuest();
+        fight(play, 170);
+        CombatIndicatorController indicators = play.get<CombatIndicatorController>("HudController");
+        indicators.activateIndicator(CombatIndicatorController.bleed, false);
+        indicators.activateIndicator(CombatIndicatorController.vulnerable, true);
+        indicators.activateIndicator(CombatIndicatorController.horrified, true);
+        Vector3 regeneration = play.get<Transform>("regeneration_Enemy").position;
+        Vector3 horrified = play.get<Transform>("horrified").position;
+
+        indicators.deactivateIndicator(CombatIndicatorController.regeneration, false);
+        Assert.Equal(0, play.get<CombatIndicatorScript>("bleed_Enemy").positionInMap);
+        Assert.Equal(regeneration.x, play.get<Transform>("bleed_Enemy").position.x, 3);
+        Assert.Equal(1, play.get<CombatIndicatorScript>("horrified").positionInMap);
+        Assert.Equal(horrified, play.get<Transform>("horrified").position);
+    }
+
     // A beaten enemy's consequences: Näkki, the boss of quest 1, finishes the quest; the hiisi boss leads on to its
     // next encounter.
     [Fact]

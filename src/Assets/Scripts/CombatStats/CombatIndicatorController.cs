@@ -120,7 +120,7 @@ public class CombatIndicatorController : MonoBehaviour
             if (foundIndicator.GetComponent<CombatIndicatorScript>().hoverOverObj != null) {
                 UnityEngine.GameObject.Destroy(foundIndicator.GetComponent<CombatIndicatorScript>().hoverOverObj);
             }
-            updateIndicatorPositions(foundIndicator.GetComponent<CombatIndicatorScript>().positionInMap);
+            updateIndicatorPositions(foundIndicator.GetComponent<CombatIndicatorScript>().positionInMap, player);
             deleteIndicatorIcon(foundIndicator);
         }
     }
@@ -200,13 +200,13 @@ public class CombatIndicatorController : MonoBehaviour
     }
 
     // Update indicator icons positions, when icons are created or removed
-    public void updateIndicatorPositions(int counter) {
+    public void updateIndicatorPositions(int counter, bool player) {
         for(int i=0; i < possibleIndicators.Count; i++) {
-            UnityEngine.GameObject indicator = UnityEngine.GameObject.Find(indicatorSprites[i].name);
+            UnityEngine.GameObject indicator = UnityEngine.GameObject.Find(indicatorSprites[i].name + (player ? "" : "_Enemy"));
             if(indicator != null && indicator.GetComponent<CombatIndicatorScript>().positionInMap > counter) {
                 indicator.GetComponent<CombatIndicatorScript>().positionInMap--;
                 Vector3 pos = indicator.transform.position; 
-                pos = new Vector3(pos.x - Screen.width * 0.0325f, pos.y);
+                pos = new Vector3(pos.x + (player ? -1 : 1) * Screen.width * 0.0325f, pos.y);
                 indicator.transform.position = pos;
             }
         }

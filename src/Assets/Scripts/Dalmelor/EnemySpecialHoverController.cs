@@ -64,7 +64,7 @@ public class EnemySpecialHoverController : MonoBehaviour
     IEnumerator removeLeftEnemySkillBoxCoroutine() {
         GameObject[] allSkillBoxes = GameObject.FindGameObjectsWithTag("EnemySpecialHover");
         for(int i = 0; i<allSkillBoxes.Length; i++) {
-            if(i == 0) {
+            if(allSkillBoxes[i].GetComponent<EnemySpecialHover>().position == 0) {
                 allSkillBoxes[i].GetComponent<EnemySpecialHover>().destroySkillBox();
             } else {
                 allSkillBoxes[i].GetComponent<EnemySpecialHover>().moveSkillBoxOneLeft();
