@@ -115,6 +115,11 @@ namespace UnityEngine
             File.WriteAllLines(loadedFrom, values.Select(p => p.Key + "\t" + p.Value));
         }
 
+        public static bool HasKey(string key)
+        {
+            return all().ContainsKey(key);
+        }
+
         public static int GetInt(string key)
         {
             return all().TryGetValue(key, out string v) && int.TryParse(v, NumberStyles.Integer, CultureInfo.InvariantCulture, out int i) ? i : 0;

@@ -42,6 +42,12 @@ public class MenuTests
         menu = new Play("MainMenu", map.data);
         Assert.Equal(-30f, mixer("MusicVolume"));
         Assert.Contains("slider SfxSlider: -5", menu.run("show"));
+
+        // The loudest master volume, 0 dB, is a stored volume too.
+        menu.run("slide MasterSlider 0");
+        menu = new Play("MainMenu", menu.data);
+        Assert.Equal(0f, mixer("MasterVolume"));
+        Assert.Equal(-30f, mixer("MusicVolume"));
         Assert.Empty(Engine.errors);
     }
 
@@ -79,6 +85,7 @@ public class MenuTests
         Assert.Equal(1, PlayerPrefs.GetInt("introPlayed"));
         Assert.True(audio.playAmbients);
         Assert.Contains("sound AmbienceSource: ambient_01", first.run("wait 4", "show"));
+        Assert.InRange(audio.musicSource.volume, 1f, 1.01f);             // the music fades in to full volume, no further
 
         Play second = new Play("Map", first.data);
         second.run("wait 2");

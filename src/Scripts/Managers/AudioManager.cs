@@ -279,7 +279,7 @@ public class AudioManager : MonoBehaviour {
         }
         
         fadeIn(musicSource);
-        musicMaxVolume = this.musicMaxVolumeModifier;
+        musicMaxVolume = this.musicMaxVolumeModifier / 100f;
     }
 
     public AudioClip getRandomAmbient(AudioClip[] pool)
@@ -330,11 +330,16 @@ public class AudioManager : MonoBehaviour {
 
     public void musicFadeOutAndIn(AudioClip clip)
     {
-        StartCoroutine(fadeOutCoroutine(musicSource));
-        musicSource.clip = clip;
-        musicSource.loop = true;
-        musicSource.Play();
-        StartCoroutine(fadeInCoroutine(musicSource));
+        StartCoroutine(fadeOutAndIn());
+
+        System.Collections.IEnumerator fadeOutAndIn()
+        {
+            yield return StartCoroutine(fadeOutCoroutine(musicSource));
+            musicSource.clip = clip;
+            musicSource.loop = true;
+            musicSource.Play();
+            yield return StartCoroutine(fadeInCoroutine(musicSource));
+        }
     }
 
     public void RandomizeSfx (params AudioClip[] clips)
@@ -370,6 +375,7 @@ public class AudioManager : MonoBehaviour {
             audioSource.volume = audioVolume;
             dontFadeIn = true;
         }
+        audio2Volume = 0f;
         dontFadeIn = false;
 
     }

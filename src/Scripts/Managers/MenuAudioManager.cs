@@ -84,7 +84,7 @@ public class MenuAudioManager : MonoBehaviour {
         this.buttonTick = Resources.Load<AudioClip>("Audio/UI/button-tick");
         
         float masterMixerVal; float musicMixerVal; float sfxMixerVal;
-        if (PlayerPrefs.GetFloat("setting_masterValue") == 0.0f)
+        if (!PlayerPrefs.HasKey("setting_masterValue"))
         {
             masterMixerVal = -7.5f;
             musicMixerVal = -10f;
