@@ -605,6 +605,7 @@ public class EncounterLibrary
 				builder.setBtn4(string.Empty);
 				builder.setImage("en_bearboss_forest_02");
 				builder.isCombat(true);
+				builder.setEnemy(EnemyLibrary.Instance.getBossBearEnemy());
 				return builder.build();
 			case 280:
 				builder.setTitle("Bear");
@@ -1630,7 +1631,7 @@ public class EncounterLibrary
 				builder.setBtn1("Give him lots of oof encounters");
 				builder.addButtonConsequence(1, EncounterConsequenceIndicator.food, 3);
 				builder.setBtn2("Give him some oof encounters");
-				builder.addButtonConsequence(1, EncounterConsequenceIndicator.random, 0);
+				builder.addButtonConsequence(2, EncounterConsequenceIndicator.random, 0);
 				builder.setBtn3("Tell him to oof default away");
 				builder.addLeadsToCombat(3, true);
 				builder.addButtonConsequence(1, EncounterConsequenceIndicator.attackMod, 2);

@@ -144,6 +144,7 @@ public class SkillCategoryController : MonoBehaviour
     public void clearConfirmButton()
     {
         this.confirmButton.onClick.RemoveAllListeners();
+        this.cancelButton.onClick.RemoveAllListeners();
     }
 
     public enum noticeReason

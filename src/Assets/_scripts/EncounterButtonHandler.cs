@@ -452,7 +452,7 @@ public class EncounterButtonHandler : MonoBehaviour
                 playerStatistics.bonusDefense += 1;
                 break;
             case 270:                                                           // ELFIN OUTPOST, Shaman no
-                encounterController.continueToEncounter(261);
+                encounterController.continueToEncounter(271);
                 return;
             case 271:                                                           // ELFIN OUTPOST, Shaman path
                 encounterController.flavourTextHolder.text = "You attack the enemy.";

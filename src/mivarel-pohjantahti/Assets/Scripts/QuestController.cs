@@ -287,6 +287,7 @@ public class QuestController : MonoBehaviour
         }
         nameList.Clear();
 
+        yield return null;
         drawPaths();
     }
 
