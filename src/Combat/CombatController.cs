@@ -2157,7 +2157,7 @@ public class CombatController : MonoBehaviour
     // occurs when the animated dice finish their animation
     private IEnumerator moveDieValueText(bool playerDice, GameObject valueTextObj, Vector3 originalPosition, Vector3 target, float overTime)
     {
-        float startTime = overTime;
+        float timeLeft = overTime;
         Vector3 actualEndPosition;
 
         // since die value holder text is a child of the die prefab, it needs to be in different position
@@ -2171,12 +2171,12 @@ public class CombatController : MonoBehaviour
         }
 
         yield return new WaitForSeconds(1.3f * waitTimeModifier);
-        while (startTime > 0f)
+        while (timeLeft > 0f)
         {
-            startTime -= Time.deltaTime;
+            timeLeft -= Time.deltaTime;
             if(valueTextObj != null)
             {
-                valueTextObj.transform.position = Vector3.Lerp(actualEndPosition, originalPosition, startTime / overTime);
+                valueTextObj.transform.position = Vector3.Lerp(actualEndPosition, originalPosition, timeLeft / overTime);
             }
             yield return null;
         }
@@ -2853,8 +2853,8 @@ public class CombatController : MonoBehaviour
 
         if (defenceSkillActive(231))
         {
-            int damageRadius = playerMaxHealth - playerStatistics.health;
-            playerTempBonusDefenceVal += damageRadius;
+            int missingHealth = playerMaxHealth - playerStatistics.health;
+            playerTempBonusDefenceVal += missingHealth;
         }
 
         // roll dice
@@ -3309,8 +3309,8 @@ public class CombatController : MonoBehaviour
             // Deadly blow effect
             if (playerAttacking == true && attackSkillActive(322))
             {
-                int damageRadius = attack - defense;
-                if (damageRadius >= 3)
+                int winMargin = attack - defense;
+                if (winMargin >= 3)
                 {
                     dealDamage(DMG_CONST * 2);
                 }
@@ -3489,10 +3489,10 @@ public class CombatController : MonoBehaviour
         }
     }
 
-    private IEnumerator damageAnimations(int animation_name)
+    private IEnumerator damageAnimations(int animationType)
     {
         hitIndicator.SetActive(true);
-        switch (animation_name)
+        switch (animationType)
         {
             case 1:
                 hitIndicator.GetComponentInChildren<Image>().sprite = turnIndicatorAtlas.Single(s => s.name == "combat_indicators_01_5");

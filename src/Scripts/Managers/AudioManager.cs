@@ -95,7 +95,7 @@ public class AudioManager : MonoBehaviour {
     float minDesibelVolume = -40f;
 
 
-    float audio2Volume;
+    float fadeInVolume;
 
     bool dontFadeIn;
 
@@ -321,7 +321,7 @@ public class AudioManager : MonoBehaviour {
 
     public void PlayLoopMusic(AudioClip clip)
     {
-        audio2Volume = 0f;
+        fadeInVolume = 0f;
         musicSource.volume = 0f;
         musicSource.clip = clip;
         musicSource.loop = true;
@@ -358,8 +358,8 @@ public class AudioManager : MonoBehaviour {
         {
             if (!dontFadeIn)
             {
-                audio2Volume += 0.3f * Time.deltaTime;
-                audioSource.volume = audio2Volume;
+                fadeInVolume += 0.3f * Time.deltaTime;
+                audioSource.volume = fadeInVolume;
                 
             }
         }
@@ -375,7 +375,7 @@ public class AudioManager : MonoBehaviour {
             audioSource.volume = audioVolume;
             dontFadeIn = true;
         }
-        audio2Volume = 0f;
+        fadeInVolume = 0f;
         dontFadeIn = false;
 
     }

@@ -751,12 +751,12 @@ public class GameController : MonoBehaviour {
             healthIcon.transform.SetParent(this.hpHolder.transform, false);
 
             // Place the player HP in proper position.
-            Vector3 iconTransform = healthIcon.transform.position;
+            Vector3 iconPosition = healthIcon.transform.position;
             healthIcon.name = "playerHP" + i;
-            iconTransform = new Vector3(
-                (iconTransform.x + (this.playerMaxHealth) * (Screen.width * 0.035f)) - (i * (Screen.width * 0.035f)),
-                iconTransform.y);
-            healthIcon.transform.position = iconTransform;
+            iconPosition = new Vector3(
+                (iconPosition.x + (this.playerMaxHealth) * (Screen.width * 0.035f)) - (i * (Screen.width * 0.035f)),
+                iconPosition.y);
+            healthIcon.transform.position = iconPosition;
 
             // Then add healthIcon to allHealthIcons list.
             this.allHealthIcons.Add(healthIcon);
@@ -879,23 +879,23 @@ public class GameController : MonoBehaviour {
             hungerIcon.transform.SetParent(this.hungerHolder.transform, false);
 
             // Place the player food in proper position.
-            Vector3 iconTransform = hungerIcon.transform.position;
+            Vector3 iconPosition = hungerIcon.transform.position;
             hungerIcon.name = "foodIcon" + i;
 
             if (i > this.playerMaxFoodIcons / 2)
             {
-                iconTransform = new Vector3(
-                (iconTransform.x + (this.playerMaxFoodIcons) * (Screen.width * 0.0345f)) - (i * (Screen.width * 0.0325f)),
-                    iconTransform.y);
+                iconPosition = new Vector3(
+                (iconPosition.x + (this.playerMaxFoodIcons) * (Screen.width * 0.0345f)) - (i * (Screen.width * 0.0325f)),
+                    iconPosition.y);
             }
             else
             {
-                iconTransform = new Vector3(
-                    (iconTransform.x + (this.playerMaxFoodIcons) * (Screen.width * 0.03325f)) - ((i + this.playerMaxFoodIcons / 2) * (Screen.width * 0.0325f)),
-                    iconTransform.y - (Screen.height * 0.033f));
+                iconPosition = new Vector3(
+                    (iconPosition.x + (this.playerMaxFoodIcons) * (Screen.width * 0.03325f)) - ((i + this.playerMaxFoodIcons / 2) * (Screen.width * 0.0325f)),
+                    iconPosition.y - (Screen.height * 0.033f));
             }
 
-            hungerIcon.transform.position = iconTransform;
+            hungerIcon.transform.position = iconPosition;
 
             // Then add hungerIcon to allFoodIcons list.
             this.allFoodIcons.Add(hungerIcon);
