@@ -449,7 +449,7 @@ public class EncounterController : MonoBehaviour
                 encounterView.SetActive(false);
             }
             encounterShowing = false;
-            gameController.GetComponent<GameController>().canInteractWithMap = true;
+            gameController.canInteractWithMap = true;
             escButton.interactable = true;
         }
         else
@@ -463,7 +463,7 @@ public class EncounterController : MonoBehaviour
 
             }
 
-            gameController.GetComponent<GameController>().canInteractWithMap = false;
+            gameController.canInteractWithMap = false;
             // Show encounters
             encounterShowing = true;
             escButton.interactable = false;

@@ -19,11 +19,9 @@ public class SkillButtonScript : MonoBehaviour
 		EventTrigger eventTrigger = gameObject.GetComponent<EventTrigger>();
 		eventTrigger.triggers.Add(createTrigger(EventTriggerType.PointerDown, OnPointerDownDelegate));
 
-		EventTrigger eventTriggerEnter = gameObject.GetComponent<EventTrigger>();
-		eventTriggerEnter.triggers.Add(createTrigger(EventTriggerType.PointerEnter, OnPointerEnterDelegate));
+		eventTrigger.triggers.Add(createTrigger(EventTriggerType.PointerEnter, OnPointerEnterDelegate));
 
-		EventTrigger eventTriggerExit = gameObject.GetComponent<EventTrigger>();
-		eventTriggerExit.triggers.Add(createTrigger(EventTriggerType.PointerExit, OnPointerExitDelegate));
+		eventTrigger.triggers.Add(createTrigger(EventTriggerType.PointerExit, OnPointerExitDelegate));
 
 		combatController = GameObject.Find("CombatController").GetComponent<CombatController>();
 

@@ -99,7 +99,7 @@ public class EncounterButtonHandler : MonoBehaviour
                 if(questController.currentQuestId == 0){
                     gameController.nextQuest();
                 }else{
-                    GameObject.Find("GameController").GetComponent<GameController>().questFinishWithPanel(altEnd);
+                    gameController.questFinishWithPanel(altEnd);
                 }
                 altEnd = false;
             }

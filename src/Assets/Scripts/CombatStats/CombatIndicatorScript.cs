@@ -43,7 +43,7 @@ public class CombatIndicatorScript : MonoBehaviour, IPointerDownHandler, IPointe
             hoverOverObj.GetComponentInChildren<TextMeshProUGUI>().autoSizeTextContainer = false;
             hoverOverObj.GetComponentInChildren<TextMeshProUGUI>().margin = new Vector4(6f, 5f, 6f, 5f);
             hoverOverObj.GetComponentInChildren<TextMeshProUGUI>().fontSize = map(Screen.width, 0f, 1920f, 0f, 22f);
-            hoverOverObj.transform.position = new Vector2(UnityEngine.GameObject.Find("AffectedBySkillHolder").transform.position.x + Screen.width * xOffset, UnityEngine.GameObject.Find("AffectedBySkillHolder").transform.position.y + Screen.height * yOffset);
+            hoverOverObj.transform.position = new Vector2(affectedPanel.transform.position.x + Screen.width * xOffset, affectedPanel.transform.position.y + Screen.height * yOffset);
         } else {
             GameObject affectedPanel = GameObject.Find("AffectedBySkillHolderEnemy");
             hoverOverObj.SetActive(true);
@@ -55,7 +55,7 @@ public class CombatIndicatorScript : MonoBehaviour, IPointerDownHandler, IPointe
             hoverOverObj.GetComponentInChildren<TextMeshProUGUI>().autoSizeTextContainer = false;
             hoverOverObj.GetComponentInChildren<TextMeshProUGUI>().margin = new Vector4(6f, 5f, 6f, 5f);
             hoverOverObj.GetComponentInChildren<TextMeshProUGUI>().fontSize = map(Screen.width, 0f, 1920f, 0f, 22f);
-            hoverOverObj.transform.position = new Vector2(UnityEngine.GameObject.Find("AffectedBySkillHolderEnemy").transform.position.x - Screen.width * xOffset, UnityEngine.GameObject.Find("AffectedBySkillHolderEnemy").transform.position.y + Screen.height * yOffset);
+            hoverOverObj.transform.position = new Vector2(affectedPanel.transform.position.x - Screen.width * xOffset, affectedPanel.transform.position.y + Screen.height * yOffset);
         }
         
         CombatStatusTutorial statusTutorial = GameObject.Find("TutorialController").GetComponent<CombatStatusTutorial>();

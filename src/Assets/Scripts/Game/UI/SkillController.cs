@@ -34,15 +34,15 @@ public class SkillController : MonoBehaviour {
         
         gameController = GameObject.Find("GameController");
 
-        attPoint1 = attPointsHolder.gameObject.transform.GetChild(0).GetComponent<Image>();
-        attPoint2 = attPointsHolder.gameObject.transform.GetChild(1).GetComponent<Image>();
-        attPoint3 = attPointsHolder.gameObject.transform.GetChild(2).GetComponent<Image>();
-        attPoint4 = attPointsHolder.gameObject.transform.GetChild(3).GetComponent<Image>();
+        attPoint1 = attPointsHolder.transform.GetChild(0).GetComponent<Image>();
+        attPoint2 = attPointsHolder.transform.GetChild(1).GetComponent<Image>();
+        attPoint3 = attPointsHolder.transform.GetChild(2).GetComponent<Image>();
+        attPoint4 = attPointsHolder.transform.GetChild(3).GetComponent<Image>();
 
-        defPoint1 = defPointsHolder.gameObject.transform.GetChild(0).GetComponent<Image>();
-        defPoint2 = defPointsHolder.gameObject.transform.GetChild(1).GetComponent<Image>();
-        defPoint3 = defPointsHolder.gameObject.transform.GetChild(2).GetComponent<Image>();
-        defPoint4 = defPointsHolder.gameObject.transform.GetChild(3).GetComponent<Image>();
+        defPoint1 = defPointsHolder.transform.GetChild(0).GetComponent<Image>();
+        defPoint2 = defPointsHolder.transform.GetChild(1).GetComponent<Image>();
+        defPoint3 = defPointsHolder.transform.GetChild(2).GetComponent<Image>();
+        defPoint4 = defPointsHolder.transform.GetChild(3).GetComponent<Image>();
 
         pointIcons = Resources.LoadAll<Sprite>("_UI/Skill-tree/skilltree_icons_atlas");
         empty = pointIcons.Single(s => s.name == "skilltree_icons_atlas_5");
