@@ -1625,7 +1625,7 @@ public class EncounterLibrary
 
 			default:
 				//Defaults
-				UnityEngine.Debug.Log("EncounterLibrary: Defaulted switch case, return default.");
+				Debug.Log("EncounterLibrary: Defaulted switch case, return default.");
 				builder.setTitle("Defaulted Encounter");
 				builder.setFlavourText("“My land! Out!” A defaulted old man oof encounter approaches you and asks for something to encounter.");
 				builder.setBtn1("Give him lots of oof encounters");

@@ -1549,12 +1549,12 @@ public class CombatController : MonoBehaviour
             toggleAnimator(button4Animator, false);
         }
 
-        actionButton1.GetComponent<Image>().color = new UnityEngine.Color(1, 1, 1, 1);
-        actionButton2.GetComponent<Image>().color = new UnityEngine.Color(1, 1, 1, 1);
-        actionButton3.GetComponent<Image>().color = new UnityEngine.Color(1, 1, 1, 1);
+        actionButton1.GetComponent<Image>().color = new Color(1, 1, 1, 1);
+        actionButton2.GetComponent<Image>().color = new Color(1, 1, 1, 1);
+        actionButton3.GetComponent<Image>().color = new Color(1, 1, 1, 1);
         if (actionButton4 != null)
         {
-            actionButton4.GetComponent<Image>().color = new UnityEngine.Color(1, 1, 1, 1);
+            actionButton4.GetComponent<Image>().color = new Color(1, 1, 1, 1);
         }
 
         toggleAnimator(button1Animator, true);

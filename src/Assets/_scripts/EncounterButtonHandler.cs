@@ -84,7 +84,7 @@ public class EncounterButtonHandler : MonoBehaviour
             // allow showing skilltree after encounter
             GameObject skillTreeButton = GameObject.Find("SkillButton");
             if(skillTreeButton != null){
-                UnityEngine.UI.Button skillTreeButtonComponent = skillTreeButton.GetComponentInChildren<UnityEngine.UI.Button>();
+                Button skillTreeButtonComponent = skillTreeButton.GetComponentInChildren<Button>();
                 skillTreeButtonComponent.interactable = true;
             }
 

@@ -112,13 +112,13 @@ public class CombatIndicatorController : MonoBehaviour
 
     // Handle indicator removal
     public void removeIndicator(int indicatorIndex, bool player) {
-        UnityEngine.GameObject foundIndicator = UnityEngine.GameObject.Find(indicatorSprites[indicatorIndex].name);
+        GameObject foundIndicator = GameObject.Find(indicatorSprites[indicatorIndex].name);
         if (!(player)) {
-            foundIndicator = UnityEngine.GameObject.Find(indicatorSprites[indicatorIndex].name + "_Enemy");
+            foundIndicator = GameObject.Find(indicatorSprites[indicatorIndex].name + "_Enemy");
         }
         if (foundIndicator != null) {
             if (foundIndicator.GetComponent<CombatIndicatorScript>().hoverOverObj != null) {
-                UnityEngine.GameObject.Destroy(foundIndicator.GetComponent<CombatIndicatorScript>().hoverOverObj);
+                GameObject.Destroy(foundIndicator.GetComponent<CombatIndicatorScript>().hoverOverObj);
             }
             updateIndicatorPositions(foundIndicator.GetComponent<CombatIndicatorScript>().positionInMap, player);
             deleteIndicatorIcon(foundIndicator);
@@ -182,8 +182,8 @@ public class CombatIndicatorController : MonoBehaviour
     }
 
     // Handle deleting instatiated indicator icons
-    public void deleteIndicatorIcon(UnityEngine.GameObject indicator) {
-        UnityEngine.GameObject.Destroy(indicator);
+    public void deleteIndicatorIcon(GameObject indicator) {
+        GameObject.Destroy(indicator);
         if(indicator.GetComponent<CombatIndicatorScript>().player) {
             if(amountOfIconsPlayer == 0) {
                 amountOfIconsPlayer = 0;
@@ -202,7 +202,7 @@ public class CombatIndicatorController : MonoBehaviour
     // Update indicator icons positions, when icons are created or removed
     public void updateIndicatorPositions(int counter, bool player) {
         for(int i=0; i < possibleIndicators.Count; i++) {
-            UnityEngine.GameObject indicator = UnityEngine.GameObject.Find(indicatorSprites[i].name + (player ? "" : "_Enemy"));
+            GameObject indicator = GameObject.Find(indicatorSprites[i].name + (player ? "" : "_Enemy"));
             if(indicator != null && indicator.GetComponent<CombatIndicatorScript>().positionInMap > counter) {
                 indicator.GetComponent<CombatIndicatorScript>().positionInMap--;
                 Vector3 pos = indicator.transform.position; 

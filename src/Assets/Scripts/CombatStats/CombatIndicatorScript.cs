@@ -66,7 +66,7 @@ public class CombatIndicatorScript : MonoBehaviour, IPointerDownHandler, IPointe
 
     public void OnPointerExit (PointerEventData eventData)
     {
-        UnityEngine.GameObject.Destroy(hoverOverObj);
+        GameObject.Destroy(hoverOverObj);
     }
 
     public void OnPointerUp (PointerEventData eventData)
