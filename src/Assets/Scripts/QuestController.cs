@@ -125,7 +125,7 @@ public class QuestController : MonoBehaviour
     {
         fadingIn = false;
         masterCanvas.SetActive(false);
-        yield return StartCoroutine(fadeTransitionController.fadeToBlackScreen(0.025f));
+        yield return StartCoroutine(fadeTransitionController.fadeToBlackScreen(FadeTransitionController.FADE_MEDIUMSLOW));
         destroyEncounters();
         resetVariables();
         playerStatistics.questId = id;
@@ -145,7 +145,7 @@ public class QuestController : MonoBehaviour
     {
         fadingIn = false;
         masterCanvas.SetActive(false);
-        yield return StartCoroutine(fadeTransitionController.fadeToBlackScreen(0.025f));
+        yield return StartCoroutine(fadeTransitionController.fadeToBlackScreen(FadeTransitionController.FADE_MEDIUMSLOW));
 
         destroyEncounters();
         incrementQuestId();
@@ -160,7 +160,7 @@ public class QuestController : MonoBehaviour
     {
         fadingIn = false;
         masterCanvas.SetActive(false);
-        yield return StartCoroutine(fadeTransitionController.fadeToBlackScreen(0.025f));
+        yield return StartCoroutine(fadeTransitionController.fadeToBlackScreen(FadeTransitionController.FADE_MEDIUMSLOW));
 
         destroyEncounters();
         decrementQuestId();

@@ -177,7 +177,7 @@ public class GameController : MonoBehaviour {
         }
         else
         {
-            StartCoroutine(this.fadeTransitionController.fadeFromBlackScreen(0.02f, loadingGame: true));
+            StartCoroutine(this.fadeTransitionController.fadeFromBlackScreen(FadeTransitionController.FADE_MEDIUM, loadingGame: true));
         }
     }
 
@@ -677,7 +677,7 @@ public class GameController : MonoBehaviour {
     public IEnumerator returnToMenu(bool credits = false)
     {
         // Start transition
-        StartCoroutine(this.fadeTransitionController.fadeToBlackScreen(0.025f));
+        StartCoroutine(this.fadeTransitionController.fadeToBlackScreen(FadeTransitionController.FADE_MEDIUMSLOW));
 
         // Wait for the screen to be fully black
         while (this.fadeTransitionController.fadeFromBlack.color.a < 0.99f)
